@@ -235,6 +235,8 @@ public class LoadAssets : MonoBehaviour
 
         Debug.Log("Index id :" + index + " position is : " + targetPosition);
 
+        SelectedURL = OpenURL[index];
+        GameTitleText.text = GameTitle[index];
         ButtonSelecter(index);
     }
 
