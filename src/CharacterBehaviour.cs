@@ -481,6 +481,8 @@ public class CharacterBehaviour : MonoBehaviour
 			StartCoroutine (Alert_Handsup_Down_Up ());
 			break;
 		case OnAlertActivity.Alert_Run_Hide_Run:
+			StopAllCoroutines ();
+			StartCoroutine (Alert_Run_Hide_Run ());
 			break;
 		case OnAlertActivity.Alert_Run_Hitting_Dead:
 			StopAllCoroutines ();
