@@ -36,7 +36,6 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
@@ -44,7 +43,7 @@ namespace UnityEngine
             {
                 throw new ArgumentException("Could not create sprite: " + rect + " lies outside the texture");
             }
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { texture = texture };
         }
     }
 
