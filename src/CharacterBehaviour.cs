@@ -112,6 +112,7 @@ public class CharacterBehaviour : MonoBehaviour
 		MovementOfCharacter.Add("KneelDown",3);
 		MovementOfCharacter.Add("Listening",0);
 		MovementOfCharacter.Add("LookAround",1);
+		MovementOfCharacter.Add("RunNormal",3);
 		MovementOfCharacter.Add("RunCarryBox",0);
 		MovementOfCharacter.Add("RunWithGun",1);
 		MovementOfCharacter.Add("RunHandBack",2);
@@ -163,9 +164,11 @@ public class CharacterBehaviour : MonoBehaviour
 			_BeEasy();
 		}
 		
-		// This replaces any AudioSource assigned in the inspector and is null when the object has
-		// none.
-		Asources = gameObject.GetComponent<AudioSource>();
+		// An AudioSource on this object replaces the one assigned in the inspector, which is kept
+		// when the object has none.
+		if (GetComponent<AudioSource>()) {
+			Asources = gameObject.GetComponent<AudioSource>();
+		}
 	}
 
 	public void pickRandomPath ()
@@ -537,7 +540,7 @@ public class CharacterBehaviour : MonoBehaviour
 					// be set whenever canShooting is true.
 					Vector3 dir = Muzzle.position - (TargetToShoot.position+OffsetPos);
 
-					GameObject tempGO = Instantiate(bulletOfRobbers, Muzzle.position, Quaternion.LookRotation(dir)) as GameObject;
+					GameObject tempGO = Instantiate(bulletOfRobbers, Muzzle.position, Quaternion.LookRotation(dir *-1)) as GameObject;
 
 					tempGO.GetComponent<BulletRobber>().Direction = dir *-1;
 					

@@ -5,7 +5,7 @@ using static CharacterBehaviour;
 
 public class CharacterTests : SceneTest
 {
-    // A character as the scene holds one: its Animator on a child model, an AudioSource, and a
+    // A character as the scene holds one: its Animator and AudioSource on a child model, and a
     // mover at speed 4 on a path along x that starts where it stands; a robber's mover sends
     // CheckAction at each waypoint.
     static CharacterBehaviour Character(kind type, params (string name, float x)[] points)
@@ -20,12 +20,12 @@ public class CharacterTests : SceneTest
         var model = Make("Model");
         model.AddComponent<Animator>();
         model.transform.SetParent(body.transform);
-        body.AddComponent<AudioSource>();
         var mover = body.AddComponent<hoMove>();
         mover.pathContainer = path;
         mover.speed = 4;
         mover.message = type == kind.Robber ? "CheckAction" : null;
         var character = body.AddComponent<CharacterBehaviour>();
+        character.Asources = model.AddComponent<AudioSource>();
         character.TypeOfCharacter = type;
         character.paths = new[] { path };
         character.walkSpeed = 2;
@@ -34,7 +34,6 @@ public class CharacterTests : SceneTest
         character.OA_runDelay = 1;
         character.Stand = standing.Thinking;
         character.Walk = walking.WalkPhone;
-        character.Run = running.RunWithGun;
         character.Death = death.DeadRight;
         body.SetActive(true);
         return character;
@@ -43,7 +42,7 @@ public class CharacterTests : SceneTest
     [Theory]
     [InlineData(InitialActivity.Standing, "CanStand", "Stand_ID", 9, 0f)]
     [InlineData(InitialActivity.Walking, "CanWalk", "Walk_ID", 3, 2f)]
-    [InlineData(InitialActivity.Running, "CanRun", "Run_ID", 1, 5f)]
+    [InlineData(InitialActivity.Running, "CanRun", "Run_ID", 3, 5f)]
     public void CivilianStartsItsInitialActivity(InitialActivity activity, string flag, string id, int value, float speed)
     {
         var civilian = Character(kind.Civilian, ("A", 0), ("B", 20));
@@ -59,9 +58,9 @@ public class CharacterTests : SceneTest
     }
 
     [Theory]
-    [InlineData(OnAlertActivity.Run_Away, 0.1f, "CanRun", "Run_ID", 1)]
-    [InlineData(OnAlertActivity.Alert_Run_Away, 1.1f, "CanRun", "Run_ID", 1)]
-    [InlineData(OnAlertActivity.Alert_Run_Hide_Run, 1.1f, "CanRun", "Run_ID", 1)]
+    [InlineData(OnAlertActivity.Run_Away, 0.1f, "CanRun", "Run_ID", 3)]
+    [InlineData(OnAlertActivity.Alert_Run_Away, 1.1f, "CanRun", "Run_ID", 3)]
+    [InlineData(OnAlertActivity.Alert_Run_Hide_Run, 1.1f, "CanRun", "Run_ID", 3)]
     [InlineData(OnAlertActivity.Alert_Handsup, 1.1f, "CanStand", "Stand_ID", 2)]
     [InlineData(OnAlertActivity.Alert_Handsup_Down, 2.1f, "CanStand", "Stand_ID", 3)]
     [InlineData(OnAlertActivity.Alert_HandsUp_Dead, 2.1f, "CanDead", "Death_ID", 1)]
@@ -76,7 +75,7 @@ public class CharacterTests : SceneTest
         EngineLoop.Run(seconds);
         Assert.True(civilian.Anim.GetBool(flag));
         Assert.Equal(value, civilian.Anim.GetFloat(id));
-        var audio = civilian.GetComponent<AudioSource>();
+        var audio = civilian.GetComponentInChildren<AudioSource>();
         bool dies = activity == OnAlertActivity.Alert_Run_Hitting_Dead;
         Assert.Equal(dies, audio.isPlaying);
         Assert.Equal(dies ? civilian.Died : null, audio.clip);
