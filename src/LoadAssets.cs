@@ -35,6 +35,7 @@ public class LoadAssets : MonoBehaviour
     public float Rect_Move_Speed = 10;
     float targetPosition;
     bool changePosition = false;
+    float widenedBy;
     public RectTransform ImagesParent;
     public GameObject LoadingImage;
     public Animator animImage;
@@ -139,9 +140,9 @@ public class LoadAssets : MonoBehaviour
         foreach (XmlNode node in nodes)
         {
 
-            PlayerPrefs.SetString("PlayStoreLink" + counter, node.SelectSingleNode("PlayStoreLink").InnerText);
-            PlayerPrefs.SetString("Thumb" + counter, node.SelectSingleNode("Thumb").InnerText);
-            PlayerPrefs.SetString("Large" + counter, node.SelectSingleNode("Large").InnerText);
+            PlayerPrefs.SetString("PlayStoreLink" + counter2, node.SelectSingleNode("PlayStoreLink").InnerText);
+            PlayerPrefs.SetString("Thumb" + counter2, node.SelectSingleNode("Thumb").InnerText);
+            PlayerPrefs.SetString("Large" + counter2, node.SelectSingleNode("Large").InnerText);
 
             if (counter < URL.Length)
             {
@@ -168,8 +169,10 @@ public class LoadAssets : MonoBehaviour
         var newCellHeight = newCellWidth * URL.Length;
         var newheight = newCellHeight * URL.Length;
 
-        Panel.offsetMin = new Vector2(Panel.offsetMin.x - 40 * URL.Length, Panel.offsetMin.y);
-        Panel.offsetMax = new Vector2(Panel.offsetMax.x + 40 * URL.Length, Panel.offsetMax.y);
+        // The widening of the last enable is taken back first, so the panel does not keep growing.
+        Panel.offsetMin = new Vector2(Panel.offsetMin.x + widenedBy - 40 * URL.Length, Panel.offsetMin.y);
+        Panel.offsetMax = new Vector2(Panel.offsetMax.x - widenedBy + 40 * URL.Length, Panel.offsetMax.y);
+        widenedBy = 40 * URL.Length;
 
     }
 

@@ -87,6 +87,12 @@ public class MoreGamesTests : SceneTest, IDisposable
         Assert.True(more.animImage.enabled);
         EngineLoop.Run(2.1f);
         Assert.False(more.animImage.enabled);
+
+        // Reopened, the panel fits the two games read, not widened on top of the first time.
+        handler.setScreen(0);
+        handler.setScreen(1);
+        Assert.Equal(new Vector2(-80, 0), more.Panel.offsetMin);
+        Assert.Equal(new Vector2(80, 0), more.Panel.offsetMax);
     }
 
     [Fact]
