@@ -540,7 +540,7 @@ public class CharacterBehaviour : MonoBehaviour
 					// be set whenever canShooting is true.
 					Vector3 dir = Muzzle.position - (TargetToShoot.position+OffsetPos);
 
-					GameObject tempGO = Instantiate(bulletOfRobbers, Muzzle.position, Quaternion.LookRotation(dir *-1)) as GameObject;
+					GameObject tempGO = Instantiate(bulletOfRobbers, Muzzle.position, Quaternion.LookRotation(dir *-1));
 
 					tempGO.GetComponent<BulletRobber>().Direction = dir *-1;
 					
