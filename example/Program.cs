@@ -74,8 +74,6 @@ static class Program
         more.URL = new string[3];
         more.Panel = Make("Panel").AddComponent<RectTransform>();
         more.Panel.rect = new Rect(0, 0, 600, 900);
-        more.Cell = Make("Cell").AddComponent<RectTransform>();
-        more.Cell.rect = new Rect(0, 0, 600, 300);
         more.ImagesParent = Make("ImagesParent").AddComponent<RectTransform>();
         more.GamesIcon = Many("GameIcon", 3);
         Array.ForEach(more.GamesIcon, icon => icon.AddComponent<Image>());

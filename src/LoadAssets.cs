@@ -65,7 +65,7 @@ public class LoadAssets : MonoBehaviour
         {
             print("i is : " + i + " Psoition :" + i * Rect_Position);
             // Stacks large images vertically: with Rect_Position 550, image 2 sits at y 1100.
-            LargeGame[i].transform.gameObject.transform.localPosition = new Vector3(0, i * Rect_Position, 0);
+            LargeGame[i].transform.localPosition = new Vector3(0, i * Rect_Position, 0);
         }
 
         StartCoroutine(LoadingRequirements());
@@ -161,14 +161,6 @@ public class LoadAssets : MonoBehaviour
     {
 
         Debug.Log(Panel.rect);
-        Rect g = Panel.rect;
-        g.Set(Panel.rect.x, Panel.rect.y, Panel.rect.width, Panel.rect.height);
-        var width = Panel.rect.width / columnCount;
-        var ratio = width / Cell.rect.width;
-        var newCellWidth = Cell.rect.width * ratio;
-        var newCellHeight = newCellWidth * URL.Length;
-        var newheight = newCellHeight * URL.Length;
-
         // The widening of the last enable is taken back first, so the panel does not keep growing.
         Panel.offsetMin = new Vector2(Panel.offsetMin.x + widenedBy - 40 * URL.Length, Panel.offsetMin.y);
         Panel.offsetMax = new Vector2(Panel.offsetMax.x - widenedBy + 40 * URL.Length, Panel.offsetMax.y);
@@ -212,8 +204,8 @@ public class LoadAssets : MonoBehaviour
     {
         if (IsLiftPanel)
         {
-            ImagesParent.localPosition = new Vector3(-92.19424f, Mathf.MoveTowards(ImagesParent.transform.localPosition.y, targetPosition, Time.deltaTime * Rect_Move_Speed), 0);
-            Debug.Log("Parent pos is : " + ImagesParent.transform.position.y);
+            ImagesParent.localPosition = new Vector3(-92.19424f, Mathf.MoveTowards(ImagesParent.localPosition.y, targetPosition, Time.deltaTime * Rect_Move_Speed), 0);
+            Debug.Log("Parent pos is : " + ImagesParent.position.y);
             // MoveTowards lands exactly on the target, so this equality ends the lift; x stays
             // fixed.
             if (ImagesParent.localPosition == new Vector3(-92.19424f, targetPosition, 0))
@@ -284,8 +276,7 @@ public class LoadAssets : MonoBehaviour
             OBJ.SetActive(false);
         }
 
-        i = i + 1;
-        Selecter[i - 1].SetActive(true);
+        Selecter[i].SetActive(true);
     }
 
     IEnumerator waitAnimationOut(GameObject obj)

@@ -31,13 +31,7 @@ namespace UnityEngine
             -MathF.Asin(forward.y / forward.magnitude) * 180 / MathF.PI, MathF.Atan2(forward.x, forward.z) * 180 / MathF.PI, 0));
     }
 
-    public record struct Rect(float x, float y, float width, float height)
-    {
-        public void Set(float x, float y, float width, float height)
-        {
-            (this.x, this.y, this.width, this.height) = (x, y, width, height);
-        }
-    }
+    public record struct Rect(float x, float y, float width, float height);
 
     public static class Mathf
     {
