@@ -386,7 +386,7 @@ public class CharacterBehaviour : MonoBehaviour
 		StopCoroutine (Alert_Handsup ());
 	}
 
-	IEnumerator Alert_Handsup_Down_Up ()
+	IEnumerator Alert_Handsup_Down ()
 	{int _ID=0;
 		stoper ();
 		MovementOfCharacter.TryGetValue("LookAround",out _ID);
@@ -398,7 +398,7 @@ public class CharacterBehaviour : MonoBehaviour
 		MovementOfCharacter.TryGetValue("KneelDown",out _ID);
 		SetCurrentMovement ("CanStand", MovementOfCharacter.TryGetValue("KneelDown" , out _ID ), "Stand_ID", _ID);
 		
-		StopCoroutine (Alert_Handsup_Down_Up ());
+		StopCoroutine (Alert_Handsup_Down ());
 	}
 
 	IEnumerator Alert_Run_Hitting_Dead ()
@@ -481,7 +481,7 @@ public class CharacterBehaviour : MonoBehaviour
 			break;
 		case OnAlertActivity.Alert_Handsup_Down:
 			StopAllCoroutines ();
-			StartCoroutine (Alert_Handsup_Down_Up ());
+			StartCoroutine (Alert_Handsup_Down ());
 			break;
 		case OnAlertActivity.Alert_Run_Hide_Run:
 			StopAllCoroutines ();
