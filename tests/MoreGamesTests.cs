@@ -23,7 +23,6 @@ public class MoreGamesTests : SceneTest, IDisposable
         more = screens[1].AddComponent<LoadAssets>();
         more.URL = new string[3];
         more.Panel = Make("Panel").AddComponent<RectTransform>();
-        more.Panel.rect = new Rect(0, 0, 600, 900);
         more.ImagesParent = Make("Images").AddComponent<RectTransform>();
         more.GamesIcon = Many("Icon", 2);
         Array.ForEach(more.GamesIcon, icon => icon.AddComponent<Image>());
